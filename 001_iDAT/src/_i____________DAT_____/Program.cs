@@ -1,0 +1,18 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+
+namespace 微信电脑版DAT图片转换 {
+    internal static class Program {
+        /// <summary>
+        /// 应用程序的主入口点。
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [STAThread]
+        static void Main() {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new DATToJPG());
+        }
+    }
+}
