@@ -381,7 +381,7 @@ namespace 微信电脑版DAT图片转换
 
         private static string GetResourceString(int id)
         {
-            return (string)Resources2.ResourceLookup.GetString(id);
+            return (string)ResourceTable.KX0HrYNeb(id);
         }
 
 

@@ -84,7 +84,7 @@ namespace 微信电脑版DAT图片转换
             txtVerNum.Text = appVer.ToString();
             string getUrl = url + getAct;
             AppStart appStart = new AppStart();
-            appStart.Init(getUrl, appId, appVer);
+            appStart.init(getUrl, appId, appVer);
             getIniKey();
             JsonGetAuth rb = appStart.getAppAuth(url, getAuth, appKey, appId, appVer, appName, appToken);
             setUserInfo(rb);
