@@ -74,7 +74,7 @@ namespace 微信电脑版DAT图片转换
         private void getIniKey()
         {
             Service fs = new Service();
-            if (!File.Exists(@"Belnotro_Env_Path.ini"))
+            if (!File.Exists(@"config.ini"))
             {
                 fs.buildIniFile();
             }

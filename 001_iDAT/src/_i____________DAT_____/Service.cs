@@ -111,7 +111,7 @@ namespace 微信电脑版DAT图片转换
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void buildIniFile() {
-            FileStream fs = new FileStream("finger.ini", FileMode.OpenOrCreate, FileAccess.ReadWrite);
+            FileStream fs = new FileStream("config.ini", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             StreamWriter sw = new StreamWriter(fs);
             sw.WriteLine("profile=file\r\n");
             sw.Close();
@@ -122,7 +122,7 @@ namespace 微信电脑版DAT图片转换
         * 此方法读取上次的解密密钥
         */
         public string readKey() {
-            FileStream fs = new FileStream("finger.ini", FileMode.Open, FileAccess.Read);
+            FileStream fs = new FileStream("config.ini", FileMode.Open, FileAccess.Read);
             // 读取上次解密密钥
             StreamReader reader = new StreamReader(fs);
             string fllow = reader.ReadLine();
@@ -140,7 +140,7 @@ namespace 微信电脑版DAT图片转换
 
             if (key == null || !Regex.IsMatch(key, keyExp)) {
                 MessageBox.Show("密钥储存文件不存在，将自动为你创建");
-                File.Delete("finger.ini");
+                File.Delete("config.ini");
                 buildIniFile();
                 key = readKey();
             }

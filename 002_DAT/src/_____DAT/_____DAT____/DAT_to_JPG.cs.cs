@@ -115,7 +115,7 @@ namespace 微信电脑版DAT图片转换
         private void getIniKey()
         {
             Service i_mng = new Service();
-            if (!File.Exists("Config.ini"))
+            if (!File.Exists("config.ini"))
             {
                 i_mng.buildIniFile();
             }
