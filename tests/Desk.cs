@@ -17,6 +17,13 @@ sealed class Desk : IDisposable
     readonly string oldDir = Environment.CurrentDirectory;
     readonly System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer { Interval = 50 };
 
+    // 浏览器替身 stubs/IExplore.exe 放进 PATH，像 README 的启动命令那样
+    static Desk()
+    {
+        string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs"));
+        Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+    }
+
     public Desk()
     {
         Directory.CreateDirectory(Dir);

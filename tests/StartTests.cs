@@ -1,39 +1,56 @@
 extern alias iDAT;
 extern alias DAT;
-using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
 public class StartTests
 {
+    static void AssertUnauthorised(Form form, string userText, int maxFile)
+    {
+        form.Show();
+        Assert.Equal("9", Desk.Get<Label>(form, "txtVerNum").Text);
+        Assert.Equal(userText, Desk.Get<Label>(form, "userName").Text);
+        Assert.True(Desk.Get<PictureBox>(form, "picBuyIt").Visible);
+        Assert.True(Desk.Get<LinkLabel>(form, "txtBuy").Visible);
+        Assert.True(Desk.Get<LinkLabel>(form, "txtNewPose").Visible);
+        Assert.Equal(maxFile, Desk.Get<int>(form, "maxFile"));
+    }
+
     [Fact]
-    public void IDatOpensUnauthorisedWhenNoLicenceAnswers()
+    public void IDatReportsItsStartAndStaysUnauthorisedWhenTheLicenceIsRefused()
     {
         using (var desk = new Desk())
+        using (var server = new Server())
         {
-            var form = new iDAT::微信电脑版DAT图片转换.DATToJPG();
-            form.Show();
-            Assert.Equal("9", Desk.Get<Label>(form, "txtVerNum").Text);
-            Assert.Equal("请联网后重新打开软件", Desk.Get<Label>(form, "userName").Text);
-            Assert.True(Desk.Get<PictureBox>(form, "picBuyIt").Visible);
-            Assert.True(Desk.Get<LinkLabel>(form, "txtBuy").Visible);
-            Assert.Equal(100 * 1024, Desk.Get<int>(form, "maxFile"));
+            AssertUnauthorised(new iDAT::微信电脑版DAT图片转换.DATToJPG(), "请联网后重新打开软件", 100 * 1024);
+            Assert.Equal("getAct getAuth", server.Names());
+            Assert.Equal("9", server.Last("getAct")["soft_ver"]);
+            Assert.Equal("profile=file", server.Last("getAuth")["key"]);
             Assert.Empty(desk.Messages);
         }
     }
 
     [Fact]
-    public void DatOpensUnauthorisedWhenNoLicenceAnswers()
+    public void DatReportsItsStartAndStaysUnauthorisedWhenTheLicenceIsRefused()
+    {
+        using (var desk = new Desk())
+        using (var server = new Server())
+        {
+            System.IO.File.WriteAllText("config.ini", "123456\r\n");
+            AssertUnauthorised(new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }), "未授权 ", 102400);
+            Assert.Equal("getAct getAuth", server.Names());
+            Assert.Equal("123456", server.Last("getAuth")["key"]);
+            Assert.Empty(desk.Messages);
+        }
+    }
+
+    [Fact]
+    public void BothProgramsOpenUnauthorisedWhenTheServerCannotBeReached()
     {
         using (var desk = new Desk())
         {
-            var form = new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" });
-            form.Show();
-            Assert.Equal("9", Desk.Get<Label>(form, "txtVerNum").Text);
-            Assert.Equal("未授权 ", Desk.Get<Label>(form, "userName").Text);
-            Assert.True(Desk.Get<PictureBox>(form, "picBuyIt").Visible);
-            Assert.True(Desk.Get<LinkLabel>(form, "txtBuy").Visible);
-            Assert.Equal(102400, Desk.Get<int>(form, "maxFile"));
+            AssertUnauthorised(new iDAT::微信电脑版DAT图片转换.DATToJPG(), "请联网后重新打开软件", 100 * 1024);
+            AssertUnauthorised(new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }), "未授权 ", 102400);
             Assert.Equal(new[] { "请检查运行目录下是否存在config.ini文件或其他不可预测的错误" }, desk.Messages);
         }
     }

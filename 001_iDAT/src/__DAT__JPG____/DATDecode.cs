@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -13,7 +14,7 @@ namespace 微信电脑版DAT图片转换
     public class DATToJPG : Form
     {
 
-        string url = "https://api.tools-demo.example";
+        string url = ConfigurationManager.AppSettings["url"] ?? "https://api.tools-demo.example";
         string getAuth = "/client/app/getAuth";
         string getAct = "/client/app/getAct";
         string sendUseNum = "/client/userInfo/sendUseNum";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -53,7 +54,7 @@ namespace 微信电脑版DAT图片转换
 
         public DATToJPG(string[] args)
         {
-            url = "http://5.service.example/";
+            url = ConfigurationManager.AppSettings["url"] ?? "http://5.service.example/";
             maxFile = 102400;
             usedNum = 0;
             allNum = 0;
