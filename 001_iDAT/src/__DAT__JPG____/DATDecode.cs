@@ -278,13 +278,13 @@ namespace 微信电脑版DAT图片转换
                     worker.extName = "";
                     break;
                 case 1:
-                    worker.extName = ".png";
+                    worker.extName = ".jpg";
                     break;
                 case 2:
                     worker.extName = ".gif";
                     break;
                 case 3:
-                    worker.extName = ".bmp";
+                    worker.extName = ".png";
                     break;
             }
             if (worker.key[0] == 0)

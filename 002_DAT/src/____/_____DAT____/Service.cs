@@ -128,6 +128,7 @@ namespace 微信电脑版DAT图片转换
         {
             var fs = File.OpenRead(filePath);
             var twoByte = new int[] { fs.ReadByte(), fs.ReadByte() };
+            fs.Close();
             return twoByte; ;
         }
 

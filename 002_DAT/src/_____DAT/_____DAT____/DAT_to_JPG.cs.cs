@@ -248,10 +248,10 @@ namespace 微信电脑版DAT图片转换
                     extName = "";
                     break;
                 case 1:
-                    extName = ".gif";
+                    extName = ".jpg";
                     break;
                 case 2:
-                    extName = ".jpg";
+                    extName = ".gif";
                     break;
                 case 3:
                     extName = ".png";
@@ -274,11 +274,11 @@ namespace 微信电脑版DAT图片转换
                 string savePath = "";
                 if (checkSaveTogether.Checked)
                 {
-                    savePath = boxSaveDir.Text + @"\" + dateTime.Text + @"\" + fileName + extName;
+                    savePath = boxSaveDir.Text + Path.DirectorySeparatorChar + dateTime.Text + Path.DirectorySeparatorChar + fileName + extName;
                 }
                 else
                 {
-                    savePath = boxSaveDir.Text + @"\" + filePath.Replace(boxDatDir.Text, "").Replace(".dat", "") + extName;
+                    savePath = boxSaveDir.Text + Path.DirectorySeparatorChar + filePath.Replace(boxDatDir.Text, "").Replace(".dat", "") + extName;
                 }
                 fs.saveFile(byteFile, savePath);
                 return 0;
