@@ -1,5 +1,8 @@
 extern alias iDAT;
 extern alias DAT;
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -52,6 +55,20 @@ public class StartTests
             AssertUnauthorised(new iDAT::微信电脑版DAT图片转换.DATToJPG(), "请联网后重新打开软件", 100 * 1024);
             AssertUnauthorised(new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }), "未授权 ", 102400);
             Assert.Equal(new[] { "请检查运行目录下是否存在config.ini文件或其他不可预测的错误" }, desk.Messages);
+        }
+    }
+
+    // DAT 的 Main：不带 parse 启动时窗体自行退出
+    [Theory]
+    [InlineData("")]
+    [InlineData("foo")]
+    public void DatWithoutParseExitsAtOnce(string args)
+    {
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DAT.exe");
+        using (Process dat = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + args) { UseShellExecute = false }))
+        {
+            Assert.True(dat.WaitForExit(20000));
+            Assert.Equal(0, dat.ExitCode);
         }
     }
 }
