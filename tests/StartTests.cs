@@ -39,7 +39,7 @@ public class StartTests
         using (var desk = new Desk())
         using (var server = new Server())
         {
-            System.IO.File.WriteAllText("config.ini", "123456\r\n");
+            File.WriteAllText("config.ini", "123456\r\n");
             AssertUnauthorised(new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }), "未授权 ", 102400);
             Assert.Equal("getAct getAuth", server.Names());
             Assert.Equal("123456", server.Last("getAuth")["key"]);
