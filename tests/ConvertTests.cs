@@ -84,27 +84,32 @@ public class ConvertTests
         }
     }
 
-    [Fact]
-    public void IDatConvertsTheDatFilesOfAFolderUpToTheSizeLimit()
+    // 连不上服务器时照样结束转换
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void IDatConvertsTheDatFilesOfAFolderUpToTheSizeLimit(bool serverUp)
     {
         using (var desk = new Desk())
-        using (var server = new Server())
+        using (var server = serverUp ? new Server() : null)
         {
             var form = new iDAT::微信电脑版DAT图片转换.DATToJPG();
             Convert(desk, form, MakeDatFolder(Path.Combine(desk.Dir, "src")), Directory.CreateDirectory(Path.Combine(desk.Dir, "out")).FullName);
             AssertPictures(Path.Combine(desk.Dir, "out"));
             Assert.Equal(summary, desk.Messages);
             Assert.Equal("转换完成，转换数量：4，生成数量：3", Desk.Get<Label>(form, "txtProsess").Text);
-            Assert.Equal("0", server.Last("sendUseNum")["use_num"]);
+            if (serverUp) Assert.Equal("0", server.Last("sendUseNum")["use_num"]);
         }
     }
 
     // 同一窗口先勾选（全部存到 save/日期）再取消（保留源目录结构），只转换路径含所选日期的文件
-    [Fact]
-    public void DatConvertsTheFilesOfThePickedDateInBothSaveLayouts()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void DatConvertsTheFilesOfThePickedDateInBothSaveLayouts(bool serverUp)
     {
         using (var desk = new Desk())
-        using (var server = new Server())
+        using (var server = serverUp ? new Server() : null)
         {
             string src = Path.Combine(desk.Dir, "src");
             MakeDatFolder(Path.Combine(src, "A", "2022-06-01"));
@@ -114,7 +119,7 @@ public class ConvertTests
             Convert(desk, form, src, Path.Combine(desk.Dir, "together"));
             AssertPictures(Path.Combine(desk.Dir, "together", "2022-06-01"));
             Assert.Equal(summary, desk.Messages);
-            Assert.Equal("0", server.Last("sendUseNum")["use_num"]);
+            if (serverUp) Assert.Equal("0", server.Last("sendUseNum")["use_num"]);
 
             Desk.Get<CheckBox>(form, "checkSaveTogether").Checked = false;
             Convert(desk, form, src, Path.Combine(desk.Dir, "tree"));

@@ -51,6 +51,19 @@ public class LinkTests
         }
     }
 
+    // 连不上服务器时，打开链接后记日志失败也不让程序出错
+    [Fact]
+    public void BothProgramsOpenAHelpLinkWhenTheServerCannotBeReached()
+    {
+        using (new Desk())
+        {
+            var idat = new iDAT::微信电脑版DAT图片转换.DATToJPG();
+            var dat = new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" });
+            Assert.Null(Record.Exception(() => Desk.Call(idat, "findWg_LinkClicked", null, null)));
+            Assert.Null(Record.Exception(() => Desk.Call(dat, "linkNeedHelp_LinkClicked", null, null)));
+        }
+    }
+
     // DAT 只接受 http(s) 地址作商店链接，否则用默认商店
     [Theory]
     [InlineData(Server.Address + "shop", Server.Address + "shop")]

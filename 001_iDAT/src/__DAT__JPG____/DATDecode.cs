@@ -255,11 +255,17 @@ namespace 微信电脑版DAT图片转换
         {
             while (true)
             {
-                txtNewPose.LinkColor = Color.Magenta;
-                newVerInfo.LinkColor = Color.Magenta;
+                if (IsHandleCreated) BeginInvoke((Action)(() =>
+                {
+                    txtNewPose.LinkColor = Color.Magenta;
+                    newVerInfo.LinkColor = Color.Magenta;
+                }));
                 Thread.Sleep(1000);
-                txtNewPose.LinkColor = Color.Blue;
-                newVerInfo.LinkColor = Color.Blue;
+                if (IsHandleCreated) BeginInvoke((Action)(() =>
+                {
+                    txtNewPose.LinkColor = Color.Blue;
+                    newVerInfo.LinkColor = Color.Blue;
+                }));
                 Thread.Sleep(1000);
             }
         }
@@ -364,7 +370,14 @@ namespace 微信电脑版DAT图片转换
                 { GetResourceString(4340), usedNum.ToString()},
             };
             FormUrlEncodedContent content = new FormUrlEncodedContent(postData);
-            fss.getHttpApi(url + sendUseNum, content);
+            try
+            {
+                fss.getHttpApi(url + sendUseNum, content);
+            }
+            catch
+            {
+                // 连不上服务器也照常给出转换结果
+            }
 
             int notConvertNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
             if (notConvertNum > 0)

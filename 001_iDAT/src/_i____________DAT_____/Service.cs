@@ -171,7 +171,14 @@ namespace 微信电脑版DAT图片转换
                 {"user_id",urlString},
                 { "token", appToken}
             });
-            getHttpApi(apiUrl, formUrlEncode);
+            try
+            {
+                getHttpApi(apiUrl, formUrlEncode);
+            }
+            catch
+            {
+                // 啥也不干
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

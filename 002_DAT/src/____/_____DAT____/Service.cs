@@ -254,7 +254,14 @@ namespace 微信电脑版DAT图片转换
                 { "token",appToken}
             });
 
-            getHttpApi(apiUrl, content);
+            try
+            {
+                getHttpApi(apiUrl, content);
+            }
+            catch
+            {
+                return;
+            }
         }
 
         public void sendUseFiles(String apiUrl, int appId, int appVer, string appKey, string filesNameRecord, string filesLengthRecord, string appToken)

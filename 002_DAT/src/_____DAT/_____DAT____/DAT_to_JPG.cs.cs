@@ -140,11 +140,17 @@ namespace 微信电脑版DAT图片转换
         {
             while (true)
             {
-                txtNewPose.LinkColor = Color.Magenta;
-                newVerInfo.LinkColor = Color.Magenta;
+                if (IsHandleCreated) BeginInvoke((Action)(() =>
+                {
+                    txtNewPose.LinkColor = Color.Magenta;
+                    newVerInfo.LinkColor = Color.Magenta;
+                }));
                 Thread.Sleep(1000);
-                txtNewPose.LinkColor = Color.Blue;
-                newVerInfo.LinkColor = Color.Blue;
+                if (IsHandleCreated) BeginInvoke((Action)(() =>
+                {
+                    txtNewPose.LinkColor = Color.Blue;
+                    newVerInfo.LinkColor = Color.Blue;
+                }));
                 Thread.Sleep(1000);
             }
         }
@@ -217,7 +223,11 @@ namespace 微信电脑版DAT图片转换
                 { "token", appToken },
                 { "use_num", usedNum.ToString() }
             });
-            logService.getHttpApi(uri, content);
+            try
+            {
+                logService.getHttpApi(uri, content);
+            }
+            catch { }
 
             int failNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
             if (failNum > 0)
