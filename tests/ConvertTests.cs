@@ -84,17 +84,25 @@ public class ConvertTests
         }
     }
 
-    // 连不上服务器时照样结束转换
+    // 像正在运行的聊天程序那样开着一个 .dat：只读，只让别人读
+    static FileStream HoldOpen(bool heldOpen, string datFile)
+    {
+        return heldOpen ? File.Open(datFile, FileMode.Open, FileAccess.Read, FileShare.Read) : null;
+    }
+
+    // 开着一个 .dat 时照样转换；连不上服务器时照样结束转换
     [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void IDatConvertsTheDatFilesOfAFolderUpToTheSizeLimit(bool serverUp)
+    [InlineData(false, true)]
+    [InlineData(true, true)]
+    [InlineData(false, false)]
+    public void IDatConvertsTheDatFilesOfAFolderUpToTheSizeLimit(bool heldOpen, bool serverUp)
     {
         using (var desk = new Desk())
         using (var server = serverUp ? new Server() : null)
+        using (HoldOpen(heldOpen, Path.Combine(MakeDatFolder(Path.Combine(desk.Dir, "src")), "a.dat")))
         {
             var form = new iDAT::微信电脑版DAT图片转换.DATToJPG();
-            Convert(desk, form, MakeDatFolder(Path.Combine(desk.Dir, "src")), Directory.CreateDirectory(Path.Combine(desk.Dir, "out")).FullName);
+            Convert(desk, form, Path.Combine(desk.Dir, "src"), Directory.CreateDirectory(Path.Combine(desk.Dir, "out")).FullName);
             AssertPictures(Path.Combine(desk.Dir, "out"));
             Assert.Equal(summary, desk.Messages);
             Assert.Equal("转换完成，转换数量：4，生成数量：3", Desk.Get<Label>(form, "txtProsess").Text);
@@ -104,15 +112,16 @@ public class ConvertTests
 
     // 同一窗口先勾选（全部存到 save/日期）再取消（保留源目录结构），只转换路径含所选日期的文件
     [Theory]
-    [InlineData(true)]
-    [InlineData(false)]
-    public void DatConvertsTheFilesOfThePickedDateInBothSaveLayouts(bool serverUp)
+    [InlineData(false, true)]
+    [InlineData(true, true)]
+    [InlineData(false, false)]
+    public void DatConvertsTheFilesOfThePickedDateInBothSaveLayouts(bool heldOpen, bool serverUp)
     {
         using (var desk = new Desk())
         using (var server = serverUp ? new Server() : null)
+        using (HoldOpen(heldOpen, Path.Combine(MakeDatFolder(Path.Combine(desk.Dir, "src", "A", "2022-06-01")), "a.dat")))
         {
             string src = Path.Combine(desk.Dir, "src");
-            MakeDatFolder(Path.Combine(src, "A", "2022-06-01"));
             MakeDatFolder(Path.Combine(src, "B", "2022-06-02"));
             File.WriteAllText("config.ini", "123456\r\n");
             var form = new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" });

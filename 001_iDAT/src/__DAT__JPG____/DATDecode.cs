@@ -331,7 +331,7 @@ namespace 微信电脑版DAT图片转换
             }
             foreach (FileInfo file in filePlace)
             {
-                FileStream fileStream = File.Open(file.FullName, FileMode.Open);
+                FileStream fileStream = File.OpenRead(file.FullName);
                 long fileLength = fileStream.Length;
                 fileStream.Close();
                 if (fileLength > maxFile || !file.FullName.Contains(GetResourceString(4276)))

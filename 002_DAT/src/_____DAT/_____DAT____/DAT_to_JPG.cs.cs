@@ -183,7 +183,7 @@ namespace 微信电脑版DAT图片转换
 
             foreach (FileInfo file in files)
             {
-                FileStream stream = File.Open(file.FullName, FileMode.Open);
+                FileStream stream = File.OpenRead(file.FullName);
                 long fileSize = stream.Length;
                 stream.Close();
                 if (fileSize > maxFile || !file.FullName.Contains(".dat"))
