@@ -395,7 +395,7 @@ namespace 微信电脑版DAT图片转换
 
         private static string GetResourceString(int id)
         {
-            return (string)ResourceTable.KX0HrYNeb(id);
+            return ResourceTable.GetString(id);
         }
 
 

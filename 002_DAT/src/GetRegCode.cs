@@ -135,7 +135,7 @@ namespace 微信电脑版DAT图片转换
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string LookupString(int id)
         {
-            return (string)ResourceTable.KX0HrYNeb(id);
+            return ResourceTable.GetString(id);
         }
     }
 }

@@ -43,7 +43,7 @@ namespace 微信电脑版DAT图片转换
             { 4326, "SomePeople" },
         };
 
-        internal static string KX0HrYNeb(int id)
+        internal static string GetString(int id)
         {
             return strings[id];
         }

@@ -66,7 +66,7 @@ namespace 微信电脑版DAT图片转换
 
         internal static string GetText(int c)
         {
-            return (string)ResourceTable.KX0HrYNeb(c);
+            return ResourceTable.GetString(c);
         }
     }
 }
