@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace 微信电脑版DAT图片转换 {
@@ -7,7 +6,6 @@ namespace 微信电脑版DAT图片转换 {
         /// <summary>
         /// 应用程序的主入口点。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         [STAThread]
         static void Main() {
             Application.EnableVisualStyles();

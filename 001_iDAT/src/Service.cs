@@ -5,7 +5,6 @@ using System.Net.Http;
 using System.IO;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using System.Runtime.CompilerServices;
 
 namespace 微信电脑版DAT图片转换
 {
@@ -26,21 +25,18 @@ namespace 微信电脑版DAT图片转换
         public object datDir;
         public object saveDir;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static Service() {
             jpgVar = new int[]{ 255, 216 };
             gifVar = new int[]{ 71, 73 };
             pngVar = new int[]{ 137, 80 };
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private FileInfo[] getDirFiles(string dirPath) {
             DirectoryInfo dicInfo = new DirectoryInfo(dirPath);
             FileInfo[] files = dicInfo.GetFiles();
             return files;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public int checkDir() {
             if ((string)datDir == "" || (string)saveDir == "") {
                 DialogResult result = MessageBox.Show("请先选择目录", "提示");
@@ -50,20 +46,17 @@ namespace 微信电脑版DAT图片转换
         }
 
         // 检查目录是否有文件，若无则提示
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void checkHasFiles() {
             FileInfo[] files = getDirFiles((string)datDir);
             if (files.Length == 0) MessageBox.Show("目录里没有文件");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public FileInfo[] getFilesName() {
             this.checkHasFiles();
             FileInfo[] files = getDirFiles((string)datDir);
             return files;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         // 获得文件前两个字节
         private int[] readFileTwoByte(string filePath) {
             using (FileStream fs = File.OpenRead(filePath)) {
@@ -72,7 +65,6 @@ namespace 微信电脑版DAT图片转换
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         // 找出当前解密密钥同时获取文件后缀
         public int[] getKeyAndExt(string filePath) {
             int[] fileTwoByte = readFileTwoByte(filePath);
@@ -100,7 +92,6 @@ namespace 微信电脑版DAT图片转换
             return keyAndExt;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void saveFile(byte[] file, string savePath) {
             // 将文件保存为指定位置
             FileStream saveFs = new FileStream(savePath, FileMode.Create, FileAccess.Write);
@@ -109,7 +100,6 @@ namespace 微信电脑版DAT图片转换
             writer.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void buildIniFile() {
             FileStream fs = new FileStream("config.ini", FileMode.OpenOrCreate, FileAccess.ReadWrite);
             StreamWriter sw = new StreamWriter(fs);
@@ -117,7 +107,6 @@ namespace 微信电脑版DAT图片转换
             sw.Close();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         /**
         * 此方法读取上次的解密密钥
         */
@@ -130,7 +119,6 @@ namespace 微信电脑版DAT图片转换
             return fllow;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         /**
         * 读取密钥储存文件
         */
@@ -148,7 +136,6 @@ namespace 微信电脑版DAT图片转换
             return key;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         // 获取api响应
         public String getHttpApi(string urlString, FormUrlEncodedContent content)
         {
@@ -160,7 +147,6 @@ namespace 微信电脑版DAT图片转换
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void sendLinkLog(string apiUrl, int soft_id, int soft_ver, string urlString, string appToken)
         {
             string cpu_info = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER");
@@ -181,7 +167,6 @@ namespace 微信电脑版DAT图片转换
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void sendUseFiles(string apiUrl, int appId, int appVer, string appKey, string filesNameRecord, string filesLengthRecord, string appToken)
         {
             string cpu_info = Environment.GetEnvironmentVariable("PROCESSOR_IDENTIFIER");

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
@@ -21,7 +20,6 @@ namespace 微信电脑版DAT图片转换
 
         private Label label1;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public GetRegCode()
         {
             this.InitializeComponent();
@@ -31,7 +29,6 @@ namespace 微信电脑版DAT图片转换
             this.txtReg.Text = this.nowKey;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void buildIniFile()
         {
             Service service = new Service();
@@ -41,7 +38,6 @@ namespace 微信电脑版DAT图片转换
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveKey(object sender, EventArgs e)
         {
             bool flag = ReplaceText(txtReg.Text);
@@ -57,7 +53,6 @@ namespace 微信电脑版DAT图片转换
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool ReplaceText(string newKey)
         {
             try
@@ -80,7 +75,6 @@ namespace 微信电脑版DAT图片转换
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -90,7 +84,6 @@ namespace 微信电脑版DAT图片转换
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             this.txtReg = new TextBox();
@@ -132,7 +125,6 @@ namespace 微信电脑版DAT图片转换
             this.PerformLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal static string LookupString(int id)
         {
             return ResourceTable.GetString(id);
