@@ -18,12 +18,12 @@ namespace 微信电脑版DAT图片转换
          * GIF：(71, 73)
          * BMP：(66, 77)
          * */
-        static object jpgVar;
-        static object gifVar;
-        static object pngVar;
+        static int[] jpgVar;
+        static int[] gifVar;
+        static int[] pngVar;
 
-        public object datDir;
-        public object saveDir;
+        public string datDir;
+        public string saveDir;
 
         static Service() {
             jpgVar = new int[]{ 255, 216 };
@@ -38,8 +38,8 @@ namespace 微信电脑版DAT图片转换
         }
 
         public int checkDir() {
-            if ((string)datDir == "" || (string)saveDir == "") {
-                DialogResult result = MessageBox.Show("请先选择目录", "提示");
+            if (datDir == "" || saveDir == "") {
+                MessageBox.Show("请先选择目录", "提示");
                 return 0;
             }
             return 1;
@@ -47,13 +47,13 @@ namespace 微信电脑版DAT图片转换
 
         // 检查目录是否有文件，若无则提示
         private void checkHasFiles() {
-            FileInfo[] files = getDirFiles((string)datDir);
+            FileInfo[] files = getDirFiles(datDir);
             if (files.Length == 0) MessageBox.Show("目录里没有文件");
         }
 
         public FileInfo[] getFilesName() {
             this.checkHasFiles();
-            FileInfo[] files = getDirFiles((string)datDir);
+            FileInfo[] files = getDirFiles(datDir);
             return files;
         }
 
@@ -71,22 +71,22 @@ namespace 微信电脑版DAT图片转换
 
             int[] keyAndExt = new int[2];
 
-            bool isJpgs = (fileTwoByte[0] ^ ((int[])jpgVar)[0]) == (fileTwoByte[1] ^ ((int[])jpgVar)[1]);
-            bool isGifs = (fileTwoByte[0] ^ ((int[])gifVar)[0]) == (fileTwoByte[1] ^ ((int[])gifVar)[1]);
-            bool isPngs = (fileTwoByte[0] ^ ((int[])pngVar)[0]) == (fileTwoByte[1] ^ ((int[])pngVar)[1]);
+            bool isJpgs = (fileTwoByte[0] ^ jpgVar[0]) == (fileTwoByte[1] ^ jpgVar[1]);
+            bool isGifs = (fileTwoByte[0] ^ gifVar[0]) == (fileTwoByte[1] ^ gifVar[1]);
+            bool isPngs = (fileTwoByte[0] ^ pngVar[0]) == (fileTwoByte[1] ^ pngVar[1]);
 
             if (isJpgs) {
                 // 获得异或后的值(密钥)
-                keyAndExt[0] = fileTwoByte[0] ^ ((int[])jpgVar)[0];
+                keyAndExt[0] = fileTwoByte[0] ^ jpgVar[0];
                 // 对文件后缀做个标记,用于文件生成做备注, 1:jpg,2:gif,3:png
                 keyAndExt[1] = 1;
             }
             if (isGifs) {
-                keyAndExt[0] = fileTwoByte[0] ^ ((int[])gifVar)[0];
+                keyAndExt[0] = fileTwoByte[0] ^ gifVar[0];
                 keyAndExt[1] = 2;
             }
             if (isPngs) {
-                keyAndExt[0] = fileTwoByte[0] ^ ((int[])pngVar)[0];
+                keyAndExt[0] = fileTwoByte[0] ^ pngVar[0];
                 keyAndExt[1] = 3;
             }
             return keyAndExt;

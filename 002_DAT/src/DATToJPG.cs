@@ -111,7 +111,7 @@ namespace 微信电脑版DAT图片转换
         private void getKey()
         {
             Service service = new Service();
-            appKey = (string)service.readKey();
+            appKey = service.readKey();
         }
         private void getIniKey()
         {
@@ -120,7 +120,7 @@ namespace 微信电脑版DAT图片转换
             {
                 i_mng.buildIniFile();
             }
-            appKey = (string)i_mng.readIniFile();
+            appKey = i_mng.readIniFile();
         }
 
         async private void doChange()
@@ -170,7 +170,7 @@ namespace 微信电脑版DAT图片转换
                 return;
             }
 
-            FileInfo[] files = (FileInfo[])service.ListFiles(dateTime.Text);
+            FileInfo[] files = service.ListFiles(dateTime.Text);
             Service logService = new Service();
             allNum = 0;
             foreach (FileInfo file in files)
@@ -251,7 +251,7 @@ namespace 微信电脑版DAT图片转换
             string extName="";
 
             fs = new Service();
-            key = (int[])fs.getKeyAndExt(filePath);
+            key = fs.getKeyAndExt(filePath);
             switch (key[1])
             {
                 case 0:
@@ -332,7 +332,7 @@ namespace 微信电脑版DAT图片转换
         {
             string url2;
             Service lkService;
-            url2 = (string)url + "?道友兄弟=" + appName;
+            url2 = url + "?道友兄弟=" + appName;
             try
             {
                 System.Diagnostics.Process.Start(url2);
@@ -360,7 +360,7 @@ namespace 微信电脑版DAT图片转换
                 string uri = this.url + getFakaLink;
                 FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>());
                 Service lkService = new Service();
-                string fetched = (string)lkService.getHttpApi(uri, content);
+                string fetched = lkService.getHttpApi(uri, content);
                 Uri parsed;
                 if (Uri.TryCreate(fetched, UriKind.Absolute, out parsed)
                     && (parsed.Scheme == Uri.UriSchemeHttp || parsed.Scheme == Uri.UriSchemeHttps))

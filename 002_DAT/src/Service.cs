@@ -13,9 +13,9 @@ namespace 微信电脑版DAT图片转换
 {
     class Service
     {
-        public Object datDir,saveDir;
+        public string datDir,saveDir;
 
-        static Object jpgVar,gifVar,pngVar;
+        static int[] jpgVar,gifVar,pngVar;
 
         static Service()
         {
@@ -26,14 +26,14 @@ namespace 微信电脑版DAT图片转换
 
         private FileInfo[] getDirFiles(String dirPath)
         {
-            DirectoryInfo directoryInfo = new DirectoryInfo((string)dirPath);
+            DirectoryInfo directoryInfo = new DirectoryInfo(dirPath);
             FileInfo[] directoryFile = directoryInfo.GetFiles();
             return directoryFile;
         }
 
         public int checkDir()
         {
-            if ((string)datDir == "" || (string)saveDir == "")
+            if (datDir == "" || saveDir == "")
             {
                 MessageBox.Show("MessageText", "CaptionText");
                 return 0;
@@ -43,7 +43,7 @@ namespace 微信电脑版DAT图片转换
 
         private void checkHasFiles()//检查DAT目录是否存在文件
         {
-            FileInfo[] filesCount = getDirFiles((string)datDir);
+            FileInfo[] filesCount = getDirFiles(datDir);
             var hasFiles = filesCount.Length == 0;
             if (hasFiles)
             {
@@ -55,24 +55,24 @@ namespace 微信电脑版DAT图片转换
         public FileInfo[] getFilesName()
         {
             checkHasFiles();
-            return getDirFiles((string)datDir);
+            return getDirFiles(datDir);
         }
 
         //搜索文件夹，用于递归查找文件夹中所有的文件
-        private static void GetFiles(Object directory, Object pattern, ref List<string> list)
+        private static void GetFiles(string directory, string pattern, ref List<string> list)
         {
-            DirectoryInfo d = new DirectoryInfo((string)directory); 
-            FileInfo[] files = d.GetFiles((string)pattern);
+            DirectoryInfo d = new DirectoryInfo(directory); 
+            FileInfo[] files = d.GetFiles(pattern);
             for (int i = 0; i < files.Length; i++)
             {
                 FileInfo fi = files[i];
-                list.Add((string)fi.FullName);
+                list.Add(fi.FullName);
             }
             DirectoryInfo[] dires = d.GetDirectories();
             for (int x = 0; x < dires.Length; x++)
             {
                 DirectoryInfo di = dires[x];
-                GetFiles((string)di.FullName, pattern, ref list);
+                GetFiles(di.FullName, pattern, ref list);
             }
             return;
         }
@@ -129,7 +129,7 @@ namespace 微信电脑版DAT图片转换
             var fs = File.OpenRead(filePath);
             var twoByte = new int[] { fs.ReadByte(), fs.ReadByte() };
             fs.Close();
-            return twoByte; ;
+            return twoByte;
         }
 
         // 根据字节差值获取异或密码
@@ -137,26 +137,26 @@ namespace 微信电脑版DAT图片转换
         {
             var tByte = readFileTwoByte(filePath);
             var ret = new int[] { 0, 0 };
-            bool isjpg = (tByte[0] ^ ((int[])jpgVar)[0]) == (tByte[1] ^ ((int[])jpgVar)[1]);
-            bool isgif = (tByte[0] ^ ((int[])gifVar)[0]) == (tByte[1] ^ ((int[])gifVar)[1]);
-            bool ispng = (tByte[0] ^ ((int[])pngVar)[0]) == (tByte[1] ^ ((int[])pngVar)[1]);
+            bool isjpg = (tByte[0] ^ jpgVar[0]) == (tByte[1] ^ jpgVar[1]);
+            bool isgif = (tByte[0] ^ gifVar[0]) == (tByte[1] ^ gifVar[1]);
+            bool ispng = (tByte[0] ^ pngVar[0]) == (tByte[1] ^ pngVar[1]);
             if (isjpg)
             {
-                ret[0] = (tByte[0] ^ ((int[])jpgVar)[0]);
+                ret[0] = (tByte[0] ^ jpgVar[0]);
                 ret[1] = 1;
             }
             else
             {
                 if (isgif)
                 {
-                    ret[0] = (tByte[0] ^ ((int[])gifVar)[0]);
+                    ret[0] = (tByte[0] ^ gifVar[0]);
                     ret[1] = 2;
                 }
                 else
                 {
                     if (ispng)
                     {
-                        ret[0] = (tByte[0] ^ ((int[])pngVar)[0]);
+                        ret[0] = (tByte[0] ^ pngVar[0]);
                         ret[1] = 3;
                     }
                 }

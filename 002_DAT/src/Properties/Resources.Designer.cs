@@ -9,8 +9,8 @@ namespace 微信电脑版DAT图片转换.Properties
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0"), DebuggerNonUserCode]
     internal class Resources
     {
-        private static object resourceCulture;
-        private static object resourceMan;
+        private static CultureInfo resourceCulture;
+        private static ResourceManager resourceMan;
 
         internal Resources()
         {
@@ -23,10 +23,9 @@ namespace 微信电脑版DAT图片转换.Properties
             {
                 if (resourceMan == null)
                 {
-                    ResourceManager e = new ResourceManager("微信电脑版DAT图片转换.Properties.Resources", typeof(Resources).Assembly);
-                    resourceMan = e;
+                    resourceMan = new ResourceManager("微信电脑版DAT图片转换.Properties.Resources", typeof(Resources).Assembly);
                 }
-                return (ResourceManager)resourceMan;
+                return resourceMan;
             }
         }
 
@@ -35,7 +34,7 @@ namespace 微信电脑版DAT图片转换.Properties
         {
             get
             {
-                return (CultureInfo)resourceCulture;
+                return resourceCulture;
             }
 
             set
