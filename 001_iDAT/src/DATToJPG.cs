@@ -180,12 +180,12 @@ namespace 微信电脑版DAT图片转换
             OpenUrl(fakaLink);
         }
 
-        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void txtBlog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenUrl("https://www.tools-demo.example/category/8.html");
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void txtNewPose_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenFaka();
         }
@@ -226,7 +226,7 @@ namespace 微信电脑版DAT图片转换
             OpenUrl("https://www.tools-demo.example/thread/15.html");
         }
 
-        private void linkLabel4_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void newVerInfo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenUrl("https://www.tools-demo.example/thread/24.html");
         }
@@ -517,7 +517,7 @@ namespace 微信电脑版DAT图片转换
             this.txtBlog.TabIndex = 9;
             this.txtBlog.TabStop = true;
             this.txtBlog.Text = "velnonex-空空";
-            this.txtBlog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
+            this.txtBlog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtBlog_LinkClicked);
             // 
             // userName
             // 
@@ -561,7 +561,7 @@ namespace 微信电脑版DAT图片转换
             this.txtNewPose.TabStop = true;
             this.txtNewPose.Text = "获取最新版";
             this.txtNewPose.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.txtNewPose.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.txtNewPose.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtNewPose_LinkClicked);
             // 
             // label3
             // 
@@ -703,7 +703,7 @@ namespace 微信电脑版DAT图片转换
             this.newVerInfo.TabStop = true;
             this.newVerInfo.Text = "附件为最新版本，点此下载";
             this.newVerInfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.newVerInfo.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel4_LinkClicked);
+            this.newVerInfo.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.newVerInfo_LinkClicked);
             // 
             // button1
             // 

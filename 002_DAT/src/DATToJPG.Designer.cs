@@ -140,7 +140,7 @@ namespace 微信电脑版DAT图片转换
             this.txtBlog.TabIndex = 9;
             this.txtBlog.TabStop = true;
             this.txtBlog.Text = "微信电脑版DAT转换";
-            this.txtBlog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel3_LinkClicked);
+            this.txtBlog.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtBlog_LinkClicked);
             // 
             // userName
             // 
@@ -184,7 +184,7 @@ namespace 微信电脑版DAT图片转换
             this.txtNewPose.TabStop = true;
             this.txtNewPose.Text = "2022年6月1日起，mirror-site.example停止放置本程序。";
             this.txtNewPose.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.txtNewPose.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.txtNewPose.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.txtNewPose_LinkClicked);
             // 
             // label3
             // 
@@ -326,7 +326,7 @@ namespace 微信电脑版DAT图片转换
             this.newVerInfo.TabStop = true;
             this.newVerInfo.Text = "本次限充";
             this.newVerInfo.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.newVerInfo.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabel4_LinkClicked);
+            this.newVerInfo.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.newVerInfo_LinkClicked);
             // 
             // linkNeedHelp
             // 

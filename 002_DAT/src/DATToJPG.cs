@@ -372,12 +372,12 @@ namespace 微信电脑版DAT图片转换
             OpenUrl(link);
         }
 
-        private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void txtBlog_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenUrl("http://4.service.example");
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void txtNewPose_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenFaka();
         }
@@ -428,7 +428,7 @@ namespace 微信电脑版DAT图片转换
             OpenUrl("http://5.service.example");
         }
 
-        private void linkLabel4_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void newVerInfo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             OpenUrl("http://4.service.example");
         }
