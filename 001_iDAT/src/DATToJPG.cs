@@ -68,18 +68,18 @@ namespace 微信电脑版DAT图片转换
 
         private void getKey()
         {
-            Service fs = new Service();
-            appKey = fs.readKey();
+            Service service = new Service();
+            appKey = service.readKey();
         }
 
         private void getIniKey()
         {
-            Service fs = new Service();
+            Service service = new Service();
             if (!File.Exists(@"config.ini"))
             {
-                fs.buildIniFile();
+                service.buildIniFile();
             }
-            appKey = fs.readIniFile();
+            appKey = service.readIniFile();
         }
 
 
@@ -91,7 +91,7 @@ namespace 微信电脑版DAT图片转换
 
         private async Task<int> changeColor()
         {
-            return await Task.Run<int>(t);
+            return await Task.Run<int>(FlashLinks);
         }
 
         private void setUserInfo(JsonGetAuth rb)
@@ -151,8 +151,8 @@ namespace 微信电脑版DAT图片转换
                 }
             }
 
-            Service fs = new Service();
-            fs.sendLinkLog(this.url + sendLinkLog, appId, appVer, fakaLink, appToken);
+            Service service = new Service();
+            service.sendLinkLog(this.url + sendLinkLog, appId, appVer, fakaLink, appToken);
 
 
         }
@@ -160,18 +160,17 @@ namespace 微信电脑版DAT图片转换
         private void OpenFaka()
         {
             MessageBox.Show("需要购买请求联系客服\n\n手机：10000000000 微信：service_demo");
-            GetRegCode frmo = new GetRegCode();
-            frmo.Show();
-            SomePeople sobkForm = new SomePeople();
-            sobkForm.Show();
+            GetRegCode getRegCode = new GetRegCode();
+            getRegCode.Show();
+            SomePeople somePeople = new SomePeople();
+            somePeople.Show();
             string fakaLink = "https://www.tools-demo.example/thread/27.html";
             try
             {
                 string fakaUrl = url + getFakaLink;
                 FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>());
-                Service fs = new Service();
-                var some = fs.getHttpApi(fakaUrl, content);
-                fakaLink = some;
+                Service service = new Service();
+                fakaLink = service.getHttpApi(fakaUrl, content);
             }
             catch
             {
@@ -197,8 +196,8 @@ namespace 微信电脑版DAT图片转换
 
         private void txtReg_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            GetRegCode frmo = new GetRegCode();
-            frmo.Show();
+            GetRegCode getRegCode = new GetRegCode();
+            getRegCode.Show();
         }
 
         private void txtBuy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -251,7 +250,7 @@ namespace 微信电脑版DAT图片转换
         /// 颜色闪烁
         /// </summary>
         /// <returns></returns>
-        private int t()
+        private int FlashLinks()
         {
             while (true)
             {
@@ -275,9 +274,9 @@ namespace 微信电脑版DAT图片转换
             DecodeWorker worker = new DecodeWorker();
             worker.Owner = this;
             worker.fileName = fileName;
-            worker.fs = new Service();
+            worker.service = new Service();
             worker.extName = "";//扩展名
-            worker.key = worker.fs.getKeyAndExt(filePath);//解码key
+            worker.key = worker.service.getKeyAndExt(filePath);//解码key
             switch (worker.key[1])
             {
                 case 0:
@@ -306,10 +305,10 @@ namespace 微信电脑版DAT图片转换
             btnGoDecode.Enabled = false;
             startIni();
             txtProsess.Show();
-            Service fs = new Service();
-            fs.datDir = boxDatDir.Text;
-            fs.saveDir = boxSaveDir.Text;
-            if (fs.checkDir() == 0)
+            Service service = new Service();
+            service.datDir = boxDatDir.Text;
+            service.saveDir = boxSaveDir.Text;
+            if (service.checkDir() == 0)
             {
                 btnGoDecode.Enabled = true;
                 return;
@@ -318,18 +317,17 @@ namespace 微信电脑版DAT图片转换
             {
                 MessageBox.Show(GetResourceString(4132));
             }
-            FileInfo[] filePlace;
-            filePlace = fs.getFilesName();
-            Service fss = new Service();
+            FileInfo[] files = service.getFilesName();
+            Service logService = new Service();
             allNum = 0;
-            foreach (FileInfo file in filePlace)
+            foreach (FileInfo file in files)
             {
                 if (file.FullName.Contains(GetResourceString(4276)))
                 {
                     allNum++;
                 }
             }
-            foreach (FileInfo file in filePlace)
+            foreach (FileInfo file in files)
             {
                 FileStream fileStream = File.OpenRead(file.FullName);
                 long fileLength = fileStream.Length;
@@ -372,7 +370,7 @@ namespace 微信电脑版DAT图片转换
             FormUrlEncodedContent content = new FormUrlEncodedContent(postData);
             try
             {
-                fss.getHttpApi(url + sendUseNum, content);
+                logService.getHttpApi(url + sendUseNum, content);
             }
             catch
             {
@@ -797,7 +795,7 @@ namespace 微信电脑版DAT图片转换
             public DATToJPG Owner;
             public string fileName;
             public string extName;
-            public Service fs;
+            public Service service;
 
             internal int Decode()
             {
@@ -806,7 +804,7 @@ namespace 微信电脑版DAT图片转换
                     byteFile[i] = (byte)(byteFile[i] ^ key[0]);//异或
                 }
                 string savePath = Owner.boxSaveDir.Text + Path.DirectorySeparatorChar + fileName + extName;
-                fs.saveFile(byteFile, savePath);
+                service.saveFile(byteFile, savePath);
                 return 0;
             }
         }

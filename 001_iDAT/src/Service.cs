@@ -114,9 +114,9 @@ namespace 微信电脑版DAT图片转换
             FileStream fs = new FileStream("config.ini", FileMode.Open, FileAccess.Read);
             // 读取上次解密密钥
             StreamReader reader = new StreamReader(fs);
-            string fllow = reader.ReadLine();
+            string key = reader.ReadLine();
             reader.Close();
-            return fllow;
+            return key;
         }
 
         /**

@@ -115,12 +115,12 @@ namespace 微信电脑版DAT图片转换
         }
         private void getIniKey()
         {
-            Service i_mng = new Service();
+            Service service = new Service();
             if (!File.Exists("config.ini"))
             {
-                i_mng.buildIniFile();
+                service.buildIniFile();
             }
-            appKey = i_mng.readIniFile();
+            appKey = service.readIniFile();
         }
 
         async private void doChange()
@@ -130,10 +130,7 @@ namespace 微信电脑版DAT图片转换
 
         async private Task<int> changeColor()
         {
-            return await Task<int>.Run(() =>
-            {
-                return FlashLinks();
-            });
+            return await Task.Run<int>(FlashLinks);
         }
 
         private int FlashLinks()
@@ -247,11 +244,11 @@ namespace 微信电脑版DAT图片转换
         {
             byte[] byteFile;
             int[] key;
-            Service fs;
+            Service service;
             string extName="";
 
-            fs = new Service();
-            key = fs.getKeyAndExt(filePath);
+            service = new Service();
+            key = service.getKeyAndExt(filePath);
             switch (key[1])
             {
                 case 0:
@@ -290,7 +287,7 @@ namespace 微信电脑版DAT图片转换
                 {
                     savePath = boxSaveDir.Text + Path.DirectorySeparatorChar + filePath.Replace(boxDatDir.Text, "").Replace(".dat", "") + extName;
                 }
-                fs.saveFile(byteFile, savePath);
+                service.saveFile(byteFile, savePath);
                 return 0;
             });
         }
@@ -330,20 +327,20 @@ namespace 微信电脑版DAT图片转换
 
         private void OpenUrl(string url)
         {
-            string url2;
+            string link;
             Service lkService;
-            url2 = url + "?道友兄弟=" + appName;
+            link = url + "?道友兄弟=" + appName;
             try
             {
-                System.Diagnostics.Process.Start(url2);
+                System.Diagnostics.Process.Start(link);
             }
             catch
             {
-                System.Diagnostics.Process.Start(@"IExplore.exe", url2);
+                System.Diagnostics.Process.Start(@"IExplore.exe", link);
             }
             lkService = new Service();
             string uri = this.url + sendLinkLog;
-            lkService.sendLinkLog(uri, appId, appVer, url2, appToken);
+            lkService.sendLinkLog(uri, appId, appVer, link, appToken);
         }
 
         private void OpenFaka()
@@ -388,8 +385,8 @@ namespace 微信电脑版DAT图片转换
             Service lkService;
             System.Diagnostics.Process.Start(url);
             lkService = new Service();
-            string uri2 = this.url + sendLinkLog;
-            lkService.sendLinkLog(uri2, appId, appVer, url, appToken);
+            string uri = this.url + sendLinkLog;
+            lkService.sendLinkLog(uri, appId, appVer, url, appToken);
         }
 
         private void DATToJPG_Load(object sender, EventArgs e)

@@ -40,8 +40,8 @@ namespace 微信电脑版DAT图片转换
 
         private void SaveKey(object sender, EventArgs e)
         {
-            bool flag = ReplaceText(txtReg.Text);
-            if (!flag)
+            bool saved = ReplaceText(txtReg.Text);
+            if (!saved)
             {
                 MessageBox.Show(LookupString(3450));
                 Process.Start(LookupString(1222));

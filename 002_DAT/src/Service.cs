@@ -43,9 +43,9 @@ namespace 微信电脑版DAT图片转换
 
         private void checkHasFiles()//检查DAT目录是否存在文件
         {
-            FileInfo[] filesCount = getDirFiles(datDir);
-            var hasFiles = filesCount.Length == 0;
-            if (hasFiles)
+            FileInfo[] files = getDirFiles(datDir);
+            var noFiles = files.Length == 0;
+            if (noFiles)
             {
                 MessageBox.Show("您选择的目录中未发现DAT图片或视频文件，请确认后重新选择操作目录");
                 return;
@@ -169,11 +169,11 @@ namespace 微信电脑版DAT图片转换
         {
             try
             {
-                var SavePath = System.IO.Path.GetDirectoryName(savePath);
-                bool exists = Directory.Exists(SavePath);
+                var directory = System.IO.Path.GetDirectoryName(savePath);
+                bool exists = Directory.Exists(directory);
                 if (!exists)
                 {
-                    Directory.CreateDirectory(SavePath);
+                    Directory.CreateDirectory(directory);
                 }
                 var fstream = new FileStream(savePath, FileMode.Create, FileAccess.Write);
                 var bWriter = new BinaryWriter(fstream);
@@ -213,15 +213,15 @@ namespace 微信电脑版DAT图片转换
         {
             string re_key,key;
 
-            bool isKey;
+            bool isWrongKey;
 
             key = readKey();
 
             re_key = "^([0-9]{3})";
 
-            isKey = !Regex.IsMatch(key??"", re_key);
+            isWrongKey = !Regex.IsMatch(key??"", re_key);
 
-            if (isKey)
+            if (isWrongKey)
             {
                 MessageBox.Show("请检查运行目录下是否存在config.ini文件或其他不可预测的错误");
                 File.Delete("config.ini");

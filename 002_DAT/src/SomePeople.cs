@@ -30,27 +30,27 @@ namespace 微信电脑版DAT图片转换
 
         private void InitializeComponent()
         {
-            ComponentResourceManager c = new ComponentResourceManager(typeof(SomePeople));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(SomePeople));
             this.pictureBox1 = new PictureBox();
             textBox1 = new TextBox();
             this.label1 = new Label();
             ((ISupportInitialize)this.pictureBox1).BeginInit();
             SuspendLayout();
 
-            c.ApplyResources(pictureBox1, GetText(4266));
+            resources.ApplyResources(pictureBox1, GetText(4266));
             this.pictureBox1.Name = GetText(4266);
             this.pictureBox1.TabStop = false;
 
             textBox1.BackColor = SystemColors.ButtonFace;
             textBox1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            c.ApplyResources(textBox1, GetText(4292));
+            resources.ApplyResources(textBox1, GetText(4292));
             textBox1.Name = GetText(4292);
 
-            c.ApplyResources(label1, GetText(2054));
+            resources.ApplyResources(label1, GetText(2054));
             this.label1.ForeColor = Color.Blue;
             this.label1.Name = GetText(2054);
 
-            c.ApplyResources(this, GetText(4312));
+            resources.ApplyResources(this, GetText(4312));
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             Controls.Add(label1);
             Controls.Add(textBox1);
@@ -64,9 +64,9 @@ namespace 微信电脑版DAT图片转换
             PerformLayout();
         }
 
-        internal static string GetText(int c)
+        internal static string GetText(int id)
         {
-            return ResourceTable.GetString(c);
+            return ResourceTable.GetString(id);
         }
     }
 }
