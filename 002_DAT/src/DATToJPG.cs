@@ -273,8 +273,7 @@ namespace 微信电脑版DAT图片转换
 
             return await Task.Run(() =>
             {
-                int n;
-                for (n = 0; n < byteFile.Length; n++)
+                for (int n = 0; n < byteFile.Length; n++)
                 {
                     byteFile[n] = (byte)(byteFile[n] ^ key[0]);
                 }
