@@ -141,10 +141,12 @@ namespace 微信电脑版DAT图片转换
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
 
-           HttpClient client = new HttpClient();
-           HttpResponseMessage Response = client.PostAsync(urlString, content).Result;
-            string result = Response.Content.ReadAsStringAsync().Result;
-            return result;
+            using (HttpClient client = new HttpClient())
+            using (HttpResponseMessage Response = client.PostAsync(urlString, content).Result)
+            {
+                string result = Response.Content.ReadAsStringAsync().Result;
+                return result;
+            }
         }
 
         public void sendLinkLog(string apiUrl, int soft_id, int soft_ver, string urlString, string appToken)

@@ -235,10 +235,12 @@ namespace 微信电脑版DAT图片转换
         public string getHttpApi(string urlString,FormUrlEncodedContent content)
         {
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-            HttpClient httpClient = new HttpClient();
-            var httpResponse = httpClient.PostAsync(urlString, content).Result;
-            var respStr = httpResponse.Content.ReadAsStringAsync().Result;
-            return respStr;
+            using (HttpClient httpClient = new HttpClient())
+            using (var httpResponse = httpClient.PostAsync(urlString, content).Result)
+            {
+                var respStr = httpResponse.Content.ReadAsStringAsync().Result;
+                return respStr;
+            }
         }
 
         public void sendLinkLog(String apiUrl, int soft_id, int soft_ver, String urlString, String appToken)
