@@ -94,10 +94,12 @@ namespace 微信电脑版DAT图片转换
 
         public void saveFile(byte[] file, string savePath) {
             // 将文件保存为指定位置
-            FileStream saveFs = new FileStream(savePath, FileMode.Create, FileAccess.Write);
-            BinaryWriter writer = new BinaryWriter(saveFs);
-            writer.Write(file);
-            writer.Close();
+            using (FileStream saveFs = new FileStream(savePath, FileMode.Create, FileAccess.Write))
+            {
+                BinaryWriter writer = new BinaryWriter(saveFs);
+                writer.Write(file);
+                writer.Close();
+            }
         }
 
         public void buildIniFile() {

@@ -175,10 +175,12 @@ namespace 微信电脑版DAT图片转换
                 {
                     Directory.CreateDirectory(directory);
                 }
-                var fstream = new FileStream(savePath, FileMode.Create, FileAccess.Write);
-                var bWriter = new BinaryWriter(fstream);
-                bWriter.Write(file);
-                bWriter.Close();
+                using (var fstream = new FileStream(savePath, FileMode.Create, FileAccess.Write))
+                {
+                    var bWriter = new BinaryWriter(fstream);
+                    bWriter.Write(file);
+                    bWriter.Close();
+                }
             }
             catch(Exception ex) 
             {
