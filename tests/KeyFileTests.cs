@@ -44,6 +44,20 @@ public class KeyFileTests
         }
     }
 
+    // 临时文件被别的程序占着时保存失败；放开后在同一个对话框里再保存就成功
+    [Fact]
+    public void ASaveThatFailedWhileTheTemporaryFileWasHeldSucceedsOnceItIsFree()
+    {
+        using (new Desk())
+        {
+            File.WriteAllText("config.ini", "111111\r\n");
+            var dialog = new DAT::微信电脑版DAT图片转换.GetRegCode();
+            using (File.Open("config.ini.tmp", FileMode.Create, FileAccess.ReadWrite, FileShare.None))
+                Assert.False((bool)Desk.Call(dialog, "ReplaceText", "123456"));
+            SaveInDialog(dialog, "111111", "123456");
+        }
+    }
+
     [Fact]
     public void IDatReportsAndRebuildsAWrongKeyLine()
     {

@@ -55,12 +55,14 @@ namespace 微信电脑版DAT图片转换
 
         private bool ReplaceText(string newKey)
         {
+            StreamReader streamReader = null;
+            StreamWriter writer = null;
             try
             {
-                StreamReader streamReader = new StreamReader(LookupString(3582), Encoding.UTF8);
+                streamReader = new StreamReader(LookupString(3582), Encoding.UTF8);
                 string text = streamReader.ReadToEnd();
                 text = text.Replace(nowKey, newKey);
-                StreamWriter writer = new StreamWriter(LookupString(3606), append: false, encoding: Encoding.UTF8);
+                writer = new StreamWriter(LookupString(3606), append: false, encoding: Encoding.UTF8);
                 writer.Write(text);
                 writer.Flush();
                 writer.Close();
@@ -72,6 +74,12 @@ namespace 微信电脑版DAT图片转换
             catch
             {
                 return false;
+            }
+            finally
+            {
+                // 保存失败时也关上两个文件，config.ini 才能再保存或手动修改
+                writer?.Close();
+                streamReader?.Close();
             }
         }
 
