@@ -138,6 +138,21 @@ public class ConvertTests
         }
     }
 
+    // 有个 .dat 被别的程序独占着读不了：转换停下，按钮照样可用，进度行收起
+    [Fact]
+    public void BothProgramsGiveTheButtonBackWhenADatFileCannotBeRead()
+    {
+        using (var desk = new Desk())
+        using (File.Open(Path.Combine(MakeDatFolder(Path.Combine(desk.Dir, "src", "2022-06-01")), "a.dat"), FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            foreach (Form form in new Form[] { new iDAT::微信电脑版DAT图片转换.DATToJPG(), new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }) })
+            {
+                Convert(desk, form, Path.Combine(desk.Dir, "src", "2022-06-01"), desk.Dir);
+                Assert.False(Desk.Get<Label>(form, "txtProsess").Visible);
+            }
+        }
+    }
+
     [Fact]
     public void EmptyFolderBoxesStopAtTheCheckMessage()
     {

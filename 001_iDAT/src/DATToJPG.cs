@@ -317,78 +317,83 @@ namespace 微信电脑版DAT图片转换
             {
                 MessageBox.Show(GetResourceString(4132));
             }
-            FileInfo[] files = service.getFilesName();
-            Service logService = new Service();
-            allNum = 0;
-            foreach (FileInfo file in files)
-            {
-                if (file.FullName.Contains(GetResourceString(4276)))
-                {
-                    allNum++;
-                }
-            }
-            foreach (FileInfo file in files)
-            {
-                FileStream fileStream = File.OpenRead(file.FullName);
-                long fileLength = fileStream.Length;
-                fileStream.Close();
-                if (fileLength > maxFile || !file.FullName.Contains(GetResourceString(4276)))
-                {
-                    continue;
-                }
-                decodeNum = decodeNum + 1;
-                await doConvert(file.FullName, file.Name.Replace(GetResourceString(4286), ""));
-                txtProsess.Text = "转换完成，转换数量：" + allNum + "，生成数量：" + decodeNum;
-                if (fileLength > 100 * 1024)
-                {
-                    usedNum++;//已转换量
-                    int decodeRemainNum = int.Parse(remainNum.Text) - 1;//剩余次数
-                    int createNum = int.Parse(useNum.Text) + 1;
-                    if (decodeRemainNum <= 0)
-                    {
-                        decodeRemainNum = 0;
-                        maxFile = 100 * 1024;
-                        txtNewPose.Show();
-                        picBuyIt.Show();
-                        txtBuy.Show();
-                    }
-                    remainNum.Text = decodeRemainNum.ToString();
-                    useNum.Text = createNum.ToString();
-                }
-            }
-
-            string charInfo = Environment.GetEnvironmentVariable(GetResourceString(184));
-            var postData = new Dictionary<string, string>(){
-                { "app_key", appKey},
-                { "soft_id", appId.ToString()},
-                { "soft_ver", appVer.ToString()},
-                { GetResourceString(270), appName},
-                { GetResourceString(292), charInfo},
-                { "mac_info", appToken},
-                { GetResourceString(4340), usedNum.ToString()},
-            };
-            FormUrlEncodedContent content = new FormUrlEncodedContent(postData);
             try
             {
-                logService.getHttpApi(url + sendUseNum, content);
-            }
-            catch
-            {
-                // 连不上服务器也照常给出转换结果
-            }
+                FileInfo[] files = service.getFilesName();
+                Service logService = new Service();
+                allNum = 0;
+                foreach (FileInfo file in files)
+                {
+                    if (file.FullName.Contains(GetResourceString(4276)))
+                    {
+                        allNum++;
+                    }
+                }
+                foreach (FileInfo file in files)
+                {
+                    FileStream fileStream = File.OpenRead(file.FullName);
+                    long fileLength = fileStream.Length;
+                    fileStream.Close();
+                    if (fileLength > maxFile || !file.FullName.Contains(GetResourceString(4276)))
+                    {
+                        continue;
+                    }
+                    decodeNum = decodeNum + 1;
+                    await doConvert(file.FullName, file.Name.Replace(GetResourceString(4286), ""));
+                    txtProsess.Text = "转换完成，转换数量：" + allNum + "，生成数量：" + decodeNum;
+                    if (fileLength > 100 * 1024)
+                    {
+                        usedNum++;//已转换量
+                        int decodeRemainNum = int.Parse(remainNum.Text) - 1;//剩余次数
+                        int createNum = int.Parse(useNum.Text) + 1;
+                        if (decodeRemainNum <= 0)
+                        {
+                            decodeRemainNum = 0;
+                            maxFile = 100 * 1024;
+                            txtNewPose.Show();
+                            picBuyIt.Show();
+                            txtBuy.Show();
+                        }
+                        remainNum.Text = decodeRemainNum.ToString();
+                        useNum.Text = createNum.ToString();
+                    }
+                }
 
-            int notConvertNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
-            if (notConvertNum > 0)
-            {
-                MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4396));
-            }
-            MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4436));
+                string charInfo = Environment.GetEnvironmentVariable(GetResourceString(184));
+                var postData = new Dictionary<string, string>(){
+                    { "app_key", appKey},
+                    { "soft_id", appId.ToString()},
+                    { "soft_ver", appVer.ToString()},
+                    { GetResourceString(270), appName},
+                    { GetResourceString(292), charInfo},
+                    { "mac_info", appToken},
+                    { GetResourceString(4340), usedNum.ToString()},
+                };
+                FormUrlEncodedContent content = new FormUrlEncodedContent(postData);
+                try
+                {
+                    logService.getHttpApi(url + sendUseNum, content);
+                }
+                catch
+                {
+                    // 连不上服务器也照常给出转换结果
+                }
 
-            usedNum = 0;
-            allNum = 0;
-            decodeNum = 0;
-            txtProsess.Hide();
-            btnGoDecode.Enabled = true;
+                int notConvertNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
+                if (notConvertNum > 0)
+                {
+                    MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4396));
+                }
+                MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4436));
+            }
+            finally
+            {
+                usedNum = 0;
+                allNum = 0;
+                decodeNum = 0;
+                txtProsess.Hide();
+                btnGoDecode.Enabled = true;
+            }
         }
 
         private static string GetResourceString(int id)

@@ -167,77 +167,82 @@ namespace 微信电脑版DAT图片转换
                 return;
             }
 
-            FileInfo[] files = service.ListFiles(dateTime.Text);
-            Service logService = new Service();
-            allNum = 0;
-            foreach (FileInfo file in files)
-            {
-                if (file.FullName.Contains(".dat"))
-                {
-                    allNum++;
-                }
-            }
-
-            foreach (FileInfo file in files)
-            {
-                FileStream stream = File.OpenRead(file.FullName);
-                long fileSize = stream.Length;
-                stream.Close();
-                if (fileSize > maxFile || !file.FullName.Contains(".dat"))
-                {
-                    continue;
-                }
-                decodeNum++;
-                await doConvert(file.FullName, file.Name.Replace(".dat", ""));
-                txtProsess.Text = "文件总数：" + allNum.ToString() + "，已转换：" + decodeNum.ToString();
-                if (fileSize > 102400L)
-                {
-                    usedNum++;
-                    int remain = int.Parse(remainNum.Text) - 1;
-                    int used = int.Parse(useNum.Text) + 1;
-                    if (remain <= 0)
-                    {
-                        remain = 0;
-                        maxFile = 102400;
-                        txtNewPose.Visible = true;
-                        picBuyIt.Visible = true;
-                        txtBuy.Visible = true;
-                    }
-                    remainNum.Text = remain.ToString();
-                    useNum.Text = used.ToString();
-                }
-            }
-
-            string computerName = Environment.GetEnvironmentVariable("COMPUTERNAME");
-            string uri = url + sendUseNum;
-            FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>
-            {
-                { "appkey", appKey },
-                { "soft_id", appId.ToString() },
-                { "soft_ver", appVer.ToString() },
-                { "soft_name", appName },
-                { "computer", computerName },
-                { "token", appToken },
-                { "use_num", usedNum.ToString() }
-            });
             try
             {
-                logService.getHttpApi(uri, content);
-            }
-            catch { }
+                FileInfo[] files = service.ListFiles(dateTime.Text);
+                Service logService = new Service();
+                allNum = 0;
+                foreach (FileInfo file in files)
+                {
+                    if (file.FullName.Contains(".dat"))
+                    {
+                        allNum++;
+                    }
+                }
 
-            int failNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
-            if (failNum > 0)
+                foreach (FileInfo file in files)
+                {
+                    FileStream stream = File.OpenRead(file.FullName);
+                    long fileSize = stream.Length;
+                    stream.Close();
+                    if (fileSize > maxFile || !file.FullName.Contains(".dat"))
+                    {
+                        continue;
+                    }
+                    decodeNum++;
+                    await doConvert(file.FullName, file.Name.Replace(".dat", ""));
+                    txtProsess.Text = "文件总数：" + allNum.ToString() + "，已转换：" + decodeNum.ToString();
+                    if (fileSize > 102400L)
+                    {
+                        usedNum++;
+                        int remain = int.Parse(remainNum.Text) - 1;
+                        int used = int.Parse(useNum.Text) + 1;
+                        if (remain <= 0)
+                        {
+                            remain = 0;
+                            maxFile = 102400;
+                            txtNewPose.Visible = true;
+                            picBuyIt.Visible = true;
+                            txtBuy.Visible = true;
+                        }
+                        remainNum.Text = remain.ToString();
+                        useNum.Text = used.ToString();
+                    }
+                }
+
+                string computerName = Environment.GetEnvironmentVariable("COMPUTERNAME");
+                string uri = url + sendUseNum;
+                FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>
+                {
+                    { "appkey", appKey },
+                    { "soft_id", appId.ToString() },
+                    { "soft_ver", appVer.ToString() },
+                    { "soft_name", appName },
+                    { "computer", computerName },
+                    { "token", appToken },
+                    { "use_num", usedNum.ToString() }
+                });
+                try
+                {
+                    logService.getHttpApi(uri, content);
+                }
+                catch { }
+
+                int failNum = allNum - decodeNum > 0 ? allNum - decodeNum : 0;
+                if (failNum > 0)
+                {
+                    MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个，超过大小限制的文件需要授权后转换");
+                }
+                MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个");
+            }
+            finally
             {
-                MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个，超过大小限制的文件需要授权后转换");
+                usedNum = 0;
+                allNum = 0;
+                decodeNum = 0;
+                txtProsess.Visible = false;
+                btnGoDecode.Enabled = true;
             }
-            MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个");
-
-            usedNum = 0;
-            allNum = 0;
-            decodeNum = 0;
-            txtProsess.Visible = false;
-            btnGoDecode.Enabled = true;
         }
 
         async public Task<int> doConvert(string filePath, string fileName)
