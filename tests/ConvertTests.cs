@@ -67,7 +67,8 @@ public class ConvertTests
         desk.Pump(() => button.Enabled);
     }
 
-    static readonly string[] summary = { "成功转换：3个，未转换：1个，超过大小限制的文件需要授权后转换", "成功转换：3个，未转换：1个" };
+    // 有文件超过大小限制时只给出说明原因的那一条结果
+    static readonly string[] summary = { "成功转换：3个，未转换：1个，超过大小限制的文件需要授权后转换" };
 
     [Theory]
     [InlineData(0xFF ^ 0x5c, 0xD8 ^ 0x5c, 0x5c, 1)]

@@ -384,7 +384,10 @@ namespace 微信电脑版DAT图片转换
                 {
                     MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4396));
                 }
-                MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4436));
+                else
+                {
+                    MessageBox.Show(GetResourceString(4358) + decodeNum.ToString() + GetResourceString(4376) + notConvertNum.ToString() + GetResourceString(4436));
+                }
             }
             finally
             {

@@ -233,7 +233,10 @@ namespace 微信电脑版DAT图片转换
                 {
                     MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个，超过大小限制的文件需要授权后转换");
                 }
-                MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个");
+                else
+                {
+                    MessageBox.Show("成功转换：" + decodeNum.ToString() + "个，未转换：" + failNum.ToString() + "个");
+                }
             }
             finally
             {
