@@ -1,10 +1,12 @@
 extern alias iDAT;
 extern alias DAT;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -68,6 +70,43 @@ public class ConvertTests
     }
 
     // 有文件超过大小限制时只给出说明原因的那一条结果
+    // “选择”：在目录对话框里选中个人目录并确定，就填进框里；取消时框里原来的路径不变
+    [Fact]
+    public void BothProgramsFillTheFolderBoxesFromTheDialogAndKeepThemWhenItIsCancelled()
+    {
+        using (var desk = new Desk())
+        using (var dialogs = new Timer { Interval = 50 })
+        {
+            DialogResult answer = DialogResult.OK;
+            dialogs.Tick += (s, e) =>
+            {
+                foreach (Form dialog in new ArrayList(Application.OpenForms))
+                {
+                    if (!dialog.Modal) continue;
+                    TreeView tree = dialog.Controls.OfType<TreeView>().First();
+                    tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                    dialog.DialogResult = answer;
+                }
+            };
+            dialogs.Start();
+            foreach (Form form in new Form[] { new iDAT::微信电脑版DAT图片转换.DATToJPG(), new DAT::微信电脑版DAT图片转换.DATToJPG(new[] { "parse" }) })
+            {
+                form.Show();
+                foreach (string name in new[] { "DatDir", "SaveDir" })
+                {
+                    TextBox box = Desk.Get<TextBox>(form, "box" + name);
+                    answer = DialogResult.OK;
+                    Desk.Call(form, "btnSelect" + name + "_Click", null, EventArgs.Empty);
+                    Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), box.Text);
+                    box.Text = desk.Dir;
+                    answer = DialogResult.Cancel;
+                    Desk.Call(form, "btnSelect" + name + "_Click", null, EventArgs.Empty);
+                    Assert.Equal(desk.Dir, box.Text);
+                }
+            }
+        }
+    }
+
     static readonly string[] summary = { "成功转换：3个，未转换：1个，超过大小限制的文件需要授权后转换" };
 
     [Theory]

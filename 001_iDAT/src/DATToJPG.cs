@@ -55,15 +55,19 @@ namespace 微信电脑版DAT图片转换
         private void btnSelectDatDir_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folder = new FolderBrowserDialog();
-            folder.ShowDialog();
-            boxDatDir.Text = folder.SelectedPath;
+            if (folder.ShowDialog() == DialogResult.OK)
+            {
+                boxDatDir.Text = folder.SelectedPath;
+            }
         }
 
         private void btnSelectSaveDir_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folder = new FolderBrowserDialog();
-            folder.ShowDialog();
-            boxSaveDir.Text = folder.SelectedPath;
+            if (folder.ShowDialog() == DialogResult.OK)
+            {
+                boxSaveDir.Text = folder.SelectedPath;
+            }
         }
 
         private void getKey()
