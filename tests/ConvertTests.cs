@@ -69,7 +69,6 @@ public class ConvertTests
         desk.Pump(() => button.Enabled);
     }
 
-    // 有文件超过大小限制时只给出说明原因的那一条结果
     // “选择”：在目录对话框里选中个人目录并确定，就填进框里；取消时框里原来的路径不变
     [Fact]
     public void BothProgramsFillTheFolderBoxesFromTheDialogAndKeepThemWhenItIsCancelled()
@@ -107,6 +106,7 @@ public class ConvertTests
         }
     }
 
+    // 有文件超过大小限制时只给出说明原因的那一条结果
     static readonly string[] summary = { "成功转换：3个，未转换：1个，超过大小限制的文件需要授权后转换" };
 
     [Theory]
